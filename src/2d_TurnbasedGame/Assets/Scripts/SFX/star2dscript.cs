@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class star2dscript : MonoBehaviour
+{
+    public GameObject cam;
+    public float Size =1;
+
+    public GameObject[] VisualPlanets;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    public void SetStarVariables(Color TheColour,float s)
+    {
+        Size = s;
+        Color Lighter1 = new Color(TheColour.r, TheColour.g, TheColour.b, 1);
+
+        GetComponent<ParticleSystem>().startColor = Lighter1;
+        GetComponent<SpriteRenderer>().color = Lighter1;
+
+    }
+
+    // Update is called once per frame
+    void LateUpdate()
+    {
+
+      Vector3 Damthing1 = new Vector3(cam.transform.position.x, cam.transform.position.y, 20000);
+        transform.position = Damthing1;
+
+       float Divider = cam.GetComponent<Camera>().orthographicSize * Size / 20;
+
+        transform.localScale = new Vector3(Divider, Divider, 1);
+    }
+}
