@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class multiscenescript : MonoBehaviour
+{
+    public int GalaxyID;
+
+    public void SetGalaxyID(int id)
+    {
+        GalaxyID = id;
+    }
+}
