@@ -99,6 +99,15 @@ public static class Commands
             Console.WriteLine(name + " is not on screen");
             return;
         }
+        // What has just come on screen is shown for a frame before a person can click it.
+        foreach (Component c in target.components)
+        {
+            if (c is MonoBehaviour b && !b.started)
+            {
+                Frames(1);
+                break;
+            }
+        }
         InventorySlotScript slot = target.GetComponent<InventorySlotScript>();
         if (slot != null)
         {
@@ -163,6 +172,11 @@ public static class Commands
 
     static void Contact(string kind, GameObject a, GameObject b)
     {
+        if (!a.activeInHierarchy || !b.activeInHierarchy)
+        {
+            Console.WriteLine("no contact: " + (a.activeInHierarchy ? b.name : a.name) + " is not on screen");
+            return;
+        }
         foreach ((GameObject self, GameObject other) in new[] { (a, b), (b, a) })
         {
             if (kind == "touch")
@@ -203,6 +217,18 @@ public static class Commands
         if (go.GetComponent<RawImage>() != null)
         {
             shown.AppendLine("  colour " + go.GetComponent<RawImage>().color);
+        }
+        if (go.GetComponent<Rigidbody2D>() != null)
+        {
+            shown.AppendLine("  velocity " + go.GetComponent<Rigidbody2D>().velocity);
+        }
+        if (go.GetComponent<AudioSource>() != null)
+        {
+            shown.AppendLine("  playing " + go.GetComponent<AudioSource>().isPlaying + ", volume " + Value(go.GetComponent<AudioSource>().volume));
+        }
+        if (go.GetComponent<Camera>() != null)
+        {
+            shown.AppendLine("  orthographicSize " + Value(go.GetComponent<Camera>().orthographicSize));
         }
         foreach (Component c in go.components)
         {

@@ -427,7 +427,10 @@ public class InventoryItemScript : MonoBehaviour
         GameObject Crate = Instantiate(ItemCrateTemplate, new Vector3 (player.transform.position.x-20f,player.transform.position.y,player.transform.position.z),Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
         Crate.GetComponent<PhysicalItemScript>().Item = gameObject;
         transform.position = new Vector3(100000,0);
-        CurrentSlot.GetComponent<InventorySlotScript>().RemoveCurrentItem();
+        if (CurrentSlot.GetComponent<InventorySlotScript>().Item == gameObject)
+        {
+            CurrentSlot.GetComponent<InventorySlotScript>().RemoveCurrentItem();
+        }
     }
 
     public void OnPointerClick()
@@ -478,7 +481,7 @@ public class InventoryItemScript : MonoBehaviour
             {
                 player.GetComponent<PlayerControl2d>().IsInventoryHoverItem = true;
                 player.GetComponent<PlayerControl2d>().InventoryHoverItem = gameObject;
-                if (CurrentSlot != null)
+                if (CurrentSlot != null && CurrentSlot.GetComponent<InventorySlotScript>().Item == gameObject)
                 {
                     CurrentSlot.GetComponent<InventorySlotScript>().RemoveCurrentItem();
                 }

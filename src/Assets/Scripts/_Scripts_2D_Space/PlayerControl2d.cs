@@ -837,6 +837,16 @@ public class PlayerControl2d : MonoBehaviour
             InventoryHoverItem.transform.position = new Vector3(Input.mousePosition.x, Input.mousePosition.y + 150, Input.mousePosition.z);
         }
 
+        float inputscroll = Input.GetAxis("Mouse ScrollWheel");
+        if (IsBuildMode && inputscroll > 0)
+        {
+            CurrentlySelectedMachine += 1;
+        }
+        else if (IsBuildMode && inputscroll < 0)
+        {
+            CurrentlySelectedMachine -= 1;
+        }
+
         if (CurrentlySelectedMachine < 0)
         {
             CurrentlySelectedMachine = MachineTemplates.Length-1;
@@ -846,8 +856,6 @@ public class PlayerControl2d : MonoBehaviour
             CurrentlySelectedMachine = 0;
         }
 
-
-        float inputscroll = Input.GetAxis("Mouse ScrollWheel");
         for (int m = 0; m < MachineTemplatesMouseVisual.Length; m++)
         {
             MachineTemplatesMouseVisual[m].transform.position = new Vector3(0, 1000000, 0);
