@@ -143,7 +143,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (value != null && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().IsClass)
+            if (value != null && !(value is string) && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().IsClass)
             {
                 object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
                 RemapFields(copy, map);
