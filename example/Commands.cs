@@ -262,6 +262,15 @@ public static class Commands
             }
             return "[" + items + "]";
         }
+        if (value != null && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !value.GetType().IsPrimitive && !(value is string) && !value.GetType().IsEnum)
+        {
+            StringBuilder fields = new StringBuilder();
+            foreach (FieldInfo field in value.GetType().GetFields())
+            {
+                fields.Append(fields.Length > 0 ? ", " : "").Append(field.Name + " = " + Value(field.GetValue(value)));
+            }
+            return "{" + fields + "}";
+        }
         if (value is float f)
         {
             return f.ToString("0.##", CultureInfo.InvariantCulture);
