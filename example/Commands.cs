@@ -139,7 +139,10 @@ public static class Commands
             {
                 target.GetComponent<InputField>().text = value;
             }
-            Scene.Wired[target]();
+            if (Scene.Wired.TryGetValue(target, out Action call))
+            {
+                call();
+            }
         }
         Frames(1);
     }
