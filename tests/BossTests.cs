@@ -4,7 +4,7 @@ using Xunit;
 public class BossTests
 {
     // Flies out to the galaxy map and picks a planet there.
-    public static void TravelTo(Game game, string planet)
+    static void TravelTo(Game game, string planet)
     {
         game.Run("axis Vertical 1", "run 60", "axis Vertical 0", "hover " + planet, "click 0", "hover");
     }

@@ -251,4 +251,34 @@ public class CombatTests
         game.Run("exit Burrower0/BurrowerHead Floor");
         Assert.Null(Game.Find("Snake0"));
     }
+
+    [Fact]
+    public void MageProjectilesHurtThePlayerAndBreakOnTheSword()
+    {
+        using Game game = new Game();
+        game.Land();
+        while (Game.Find("SkyProjectile1") == null)
+        {
+            game.Run("run 1");
+        }
+        Enemy2dScript mage = Game.Get<MageProjectileScript>("SkyProjectile0").ParentMageEnemy.GetComponent<Enemy2dScript>();
+        mage.Damage = 30;
+        game.Run("enter SkyProjectile0 Player");
+        Assert.Equal(70, Bar(Game.Player.Healthbar).Health, 1);
+        Assert.Null(Game.Find("SkyProjectile0"));
+
+        game.Run("click 0", "enter SkyProjectile1 SwordHitbox");
+        Assert.Null(Game.Find("SkyProjectile1"));
+        Assert.Equal(70, Bar(Game.Player.Healthbar).Health, 1);
+    }
+
+    [Fact]
+    public void TheTeleporterAppearsByAFarPlayer()
+    {
+        using Game game = new Game();
+        game.Land();
+        game.Run("run 302");
+        Vector3 player = Game.Find("Player").transform.position;
+        Assert.True((Game.Find("Teleporter0").transform.position - player).magnitude < 150);
+    }
 }
