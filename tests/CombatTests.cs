@@ -281,4 +281,15 @@ public class CombatTests
         Vector3 player = Game.Find("Player").transform.position;
         Assert.True((Game.Find("Teleporter0").transform.position - player).magnitude < 150);
     }
+
+    [Fact]
+    public void CrawlersStickToTheFloorTheyTouch()
+    {
+        using Game game = new Game();
+        game.Land();
+        game.Run("run 302", "touch Crawler0 Floor");
+        Assert.Null(Game.Get<Rigidbody2D>("Crawler0"));
+        game.Run("run 30");
+        Assert.False(game.Printed("Exception"));
+    }
 }

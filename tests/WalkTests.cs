@@ -109,4 +109,35 @@ public class WalkTests
         game.Run("touch Player TeleportPad2");
         Assert.Equal(Game.Find("TeleportPad1").transform.position, Game.Find("Player").transform.position);
     }
+
+    [Fact]
+    public void CloudsDriftRoundThePlanetAndHideOnSquaresSevenToNine()
+    {
+        using Game game = new Game();
+        GameObject cloud = Game.Find("Cloud0");
+        Assert.False(cloud.activeSelf);
+
+        Game.Get<Planetscript_SINGLE_>("Planet0").CurrentHabitabilitySquare = 2;
+        cloud.SetActive(true);
+        Vector3 start = cloud.transform.position;
+        game.Run("run 30");
+        Assert.True(cloud.activeSelf);
+        Assert.NotEqual(start, cloud.transform.position);
+        Assert.Equal(start.magnitude, cloud.transform.position.magnitude, 1);
+
+        Game.Get<Planetscript_SINGLE_>("Planet0").CurrentHabitabilitySquare = 8;
+        game.Run("run 1");
+        Assert.False(cloud.activeSelf);
+    }
+
+    [Fact]
+    public void TheBackgroundStarFollowsTheCameraAndTheCursorTheMouse()
+    {
+        using Game game = new Game();
+        game.Land();
+        game.Run("mouse 100 200", "run 5");
+        Vector3 camera = Game.Find("MainCamera").transform.position;
+        Assert.Equal(new Vector3(camera.x, camera.y, 20000), Game.Find("BackgroundStar").transform.position);
+        Assert.Equal(new Vector3(120, 180, 9.5f), Game.Find("Cursor").transform.position);
+    }
 }
