@@ -111,22 +111,23 @@ public class WalkTests
     }
 
     [Fact]
-    public void CloudsDriftRoundThePlanetAndHideOnSquaresSevenToNine()
+    public void CloudsComeBackOnAPlanetOffSquaresSevenToNineAndDriftRoundIt()
     {
         using Game game = new Game();
         GameObject cloud = Game.Find("Cloud0");
         Assert.False(cloud.activeSelf);
 
-        Game.Get<Planetscript_SINGLE_>("Planet0").CurrentHabitabilitySquare = 2;
-        cloud.SetActive(true);
+        game.Run("axis Vertical 1", "run 60", "axis Vertical 0", "hover Planet2", "click 0", "hover");
+        Assert.Equal(3, Game.Get<Planetscript_SINGLE_>("Planet2").CurrentHabitabilitySquare);
+        game.Land();
         Vector3 start = cloud.transform.position;
         game.Run("run 30");
-        Assert.True(cloud.activeSelf);
+        Assert.True(cloud.activeInHierarchy);
         Assert.NotEqual(start, cloud.transform.position);
         Assert.Equal(start.magnitude, cloud.transform.position.magnitude, 1);
 
-        Game.Get<Planetscript_SINGLE_>("Planet0").CurrentHabitabilitySquare = 8;
-        game.Run("run 1");
+        game.Run("enter ShipRegion Player", "key E", "exit ShipRegion Player", "axis Vertical 1", "run 60", "axis Vertical 0",
+            "hover Planet0", "click 0", "hover");
         Assert.False(cloud.activeSelf);
     }
 

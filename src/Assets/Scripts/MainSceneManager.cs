@@ -12,6 +12,7 @@ public class MainSceneManager : MonoBehaviour
     public GameObject BossTemplate;
     public GameObject BossSpawnPosition;
     public GameObject ExplosionTemplate;
+    public GameObject[] Clouds;
     GameObject CurrentBoss;
     GameObject player;
 
@@ -54,6 +55,11 @@ public class MainSceneManager : MonoBehaviour
         if (Planet.GetComponent<Planetscript_SINGLE_>().PlanetRandAttribute == 1 && Planet.GetComponent<Planetscript_SINGLE_>().CurrentHabitabilitySquare <= 3)
         {
             IsHighWindInt = 1;
+        }
+
+        foreach (GameObject Cloud in Clouds)
+        {
+            Cloud.SetActive(true);
         }
 
         if (CurrentBoss != null)
