@@ -111,6 +111,8 @@ public class AutomationTests
         game.Run("hover EnergyMine0/InNode", "click 1", "hover", "run 1");
         Assert.False(Node("EnergyMine0/InNode").HasConnection);
         Assert.False(Node("EnergyMine1/OutNode").HasConnection);
+        Assert.False(game.Printed("Exception"));
+        Assert.True(Game.Get<AutomationModuleScript>("EnergyMine1").ThisMachineResources.EnergyStorage.GetValue() > 0);
     }
 
     [Fact]

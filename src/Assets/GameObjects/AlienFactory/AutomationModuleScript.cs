@@ -26,7 +26,7 @@ public class AutomationModuleScript : MonoBehaviour
             ThisMachineResources.IceStorage.AddValue(MineRate * Time.deltaTime);
         }
 
-        if (OutNode != null && OutNode.GetComponent<AutomationNodeScript>().HasConnection)
+        if (OutNode != null && OutNode.GetComponent<AutomationNodeScript>().HasConnection && OutNode.GetComponent<AutomationNodeScript>().ConnectionNode != null)
         {
             AllResourceStorage Other = OutNode.GetComponent<AutomationNodeScript>().ConnectionNode.GetComponent<AutomationNodeScript>().ParentMachine.GetComponent<AutomationModuleScript>().ThisMachineResources;
             ThisMachineResources.EnergyStorage.MoveAllTo(Other.EnergyStorage);
