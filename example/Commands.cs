@@ -94,7 +94,8 @@ public static class Commands
     static void Click(string name, string value)
     {
         GameObject target = Object(name);
-        if (!target.activeInHierarchy)
+        Vector3 at = target.transform.position;
+        if (!target.activeInHierarchy || at.x < 0 || at.x > 1920 || at.y < 0 || at.y > 1080)
         {
             Console.WriteLine(name + " is not on screen");
             return;
@@ -113,11 +114,11 @@ public static class Commands
         {
             if (slot.Item != null)
             {
-                slot.Item.GetComponent<InventoryItemScript>().OnPointerClick();
+                Call(name, slot.Item.GetComponent<InventoryItemScript>().OnPointerClick);
             }
             else
             {
-                slot.OnPointerClick();
+                Call(name, slot.OnPointerClick);
             }
         }
         else if (target.GetComponent<Button>() != null && !target.GetComponent<Button>().interactable)
@@ -137,14 +138,27 @@ public static class Commands
             }
             if (target.GetComponent<InputField>() != null)
             {
-                target.GetComponent<InputField>().text = value;
+                target.GetComponent<InputField>().text = value ?? "";
             }
             if (Scene.Wired.TryGetValue(target, out Action call))
             {
-                call();
+                Call(name, call);
             }
         }
         Frames(1);
+    }
+
+    // An exception from a UI event is printed and the game goes on, as in the engine.
+    static void Call(string name, Action call)
+    {
+        try
+        {
+            call();
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("Exception in " + name + " click: " + e);
+        }
     }
 
     static void Hover(GameObject target)

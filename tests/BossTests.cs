@@ -40,7 +40,7 @@ public class BossTests
     public void TheResummonButtonOpensOnceTheMapIsClearAndCostsTwentyThousandGold()
     {
         using Game game = new Game();
-        game.Run("ui ResummonButton");
+        game.Run("key I", "ui ResummonButton");
         Assert.True(game.Printed("ResummonButton is not interactable"));
 
         Game.Get<Planetscript_SINGLE_>("Planet1").IsBoss1 = false;
@@ -68,7 +68,7 @@ public class BossTests
         GlobalManager global = Game.Get<GlobalManager>("GlobalManager");
         Assert.Equal("Ship Skin Blue (20 bosscoins)", Game.Text("ShipSkinButton1Text"));
         Game.Player.AddBosscoins(19);
-        game.Run("ui ShipSkinButton1");
+        game.Run("key I", "ui ShipSkinButton1");
         Assert.False(global.PurchasedShipSkins[1]);
         Assert.Equal(0, global.CurrentShipSkin);
 

@@ -23,7 +23,8 @@ public class CombatTests
     {
         using Game game = new Game();
         game.Land();
-        game.Run("run 302");
+        game.Run("run 287", "touch Walker0 Player", "run 15");
+        Assert.False(game.Printed("Exception"));
         Enemy2dScript walker = Game.Get<Enemy2dScript>("Walker0");
         Assert.InRange(walker.EnemyLevel, 1, 7);
         Assert.Equal("LVL " + walker.EnemyLevel, Game.Text("Walker0/WalkerLevel"));
@@ -140,7 +141,9 @@ public class CombatTests
         health.Health = 100;
         HealthbarScript lightning = Bar(Game.Player.LightningBuildupBar);
         lightning.Health = 110;
+        Assert.False(Game.Find("PlayerLightning").activeSelf);
         game.Run("run 1");
+        Assert.True(Game.Find("PlayerLightning").activeSelf);
         Assert.Equal(50, health.Health, 1);
         Assert.Equal(0, lightning.Health);
         Assert.True(Bar(Game.Player.FireBuildupBar).Health > 30);

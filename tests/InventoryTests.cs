@@ -14,6 +14,8 @@ public class InventoryTests
     {
         using Game game = new Game();
         game.Land();
+        game.Run("ui Slot3");
+        Assert.True(game.Printed("Slot3 is not on screen"));
         game.Run("key I");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(new Vector3(1337, 540, 0), Game.Find("InventoryStuff").transform.position);

@@ -19,9 +19,19 @@ public class MenuTests
     {
         using Game game = new Game();
         game.Land();
-        Pause(game);
+        game.Run("key Escape", "run 1");
         Assert.True(Game.Find("PauseMenu").activeSelf);
         Assert.Equal(0, Time.timeScale);
+
+        GlobalManager global = Game.Get<GlobalManager>("GlobalManager");
+        Vector3 tip = Game.Find("HelpTip").transform.position;
+        game.Run("ui DurabilityToggle 0", "ui HelpToggle 0", "run 1");
+        Assert.False(global.DurabilityDamagesItemStats);
+        Assert.Equal(100000, Game.Find("HelpTip").transform.position.x);
+        game.Run("ui HelpToggle 1", "run 1");
+        Assert.Equal(tip, Game.Find("HelpTip").transform.position);
+        game.Run("ui AddGoldButton");
+        Assert.True(game.Printed("AddGoldButton is not on screen"));
 
         game.Run("ui MusicSlider 0.5", "ui SoundSlider 0.7", "run 1");
         Assert.Equal(0.5f, Game.Get<AudioSource>("PlanetSelectMusic").volume);
@@ -34,19 +44,11 @@ public class MenuTests
         Assert.True(Game.Get<GlobalManager>("GlobalManager").IsDebugMode);
         Assert.True(Game.Find("DebugTools").activeSelf);
         game.Run("ui EnemyWorthSlider 2", "ui ItemWorthSlider 3", "ui ItemDamageSlider 4", "ui WeaponDamageSlider 5", "run 1");
-        GlobalManager global = Game.Get<GlobalManager>("GlobalManager");
         Assert.Equal(new[] { 2f, 3f, 4f, 5f }, new[] { global.EnemyWorthMultiplier, global.ItemWorthMultiplier, global.ItemDamageMultiplier, global.WeaponDamageMultiplier });
         game.Run("ui AddGoldButton", "ui AddXPButton", "ui AddBosscoinsButton");
         Assert.Equal(10000, Game.Player.GetGold());
         Assert.Equal(10000, Game.Player.PlayerXP);
         Assert.Equal(20, Game.Player.GetBosscoins());
-
-        Vector3 tip = Game.Find("HelpTip").transform.position;
-        game.Run("ui DurabilityToggle 0", "ui HelpToggle 0", "run 1");
-        Assert.False(global.DurabilityDamagesItemStats);
-        Assert.Equal(100000, Game.Find("HelpTip").transform.position.x);
-        game.Run("ui HelpToggle 1", "run 1");
-        Assert.Equal(tip, Game.Find("HelpTip").transform.position);
 
         game.Run("ui DebugToggle 0", "run 1");
         Assert.False(Game.Find("DebugTools").activeSelf);
@@ -162,5 +164,6 @@ public class MenuTests
         Assert.Equal("(1 OF 5)", Game.Text("HowToPlaySlide"));
         game.Run("key Escape");
         Assert.False(Game.Find("HowToPlayImage").activeSelf);
+        Assert.False(Game.Find("HowToPlaySlide").activeInHierarchy);
     }
 }

@@ -109,6 +109,9 @@ public class ShipTests
         Assert.NotEqual(first, rebuilt);
         Assert.Equal(Scene.PlanetCount, rebuilt.Count);
         Assert.Equal(42, Game.Get<multiscenescript>("MultiSceneObject").GalaxyID);
+        game.Run("ui SeedField", "run 1");
+        Assert.Equal(rebuilt, Galaxy());
+        Assert.Equal(42, Game.Get<multiscenescript>("MultiSceneObject").GalaxyID);
 
         game.Run("ui SeedField 1", "run 1");
         Assert.Equal(first, Galaxy());

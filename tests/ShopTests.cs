@@ -13,6 +13,7 @@ public class ShopTests
     {
         using Game game = new Game();
         game.Land();
+        game.Run("enter ShipRegion Player", "key I", "stay ShipRegion Player");
         GameObject offer = ItemIn("Shop1");
         int price = offer.GetComponent<InventoryItemScript>().GoldValue;
         Assert.True(price > 0);
@@ -48,7 +49,7 @@ public class ShopTests
             int level = before[i].GetComponent<InventoryItemScript>().ItemLevel;
             Assert.InRange(level, 0, Game.Player.PlayerLevel + 8);
         }
-        game.Run("ui RefreshButton");
+        game.Run("key I", "ui RefreshButton");
         for (int i = 0; i < 4; i++)
         {
             Assert.NotNull(ItemIn("Shop" + (i + 1)));
@@ -65,7 +66,7 @@ public class ShopTests
         game.Run("key F", "run 400", "key F", "run 1");
         Assert.Equal("X 18", Game.Text("ConsumableQuantity0"));
         Game.Player.AddXPAndGold(0, 999);
-        game.Run("ui PotionsButton", "run 1");
+        game.Run("enter ShipRegion Player", "key I", "stay ShipRegion Player", "ui PotionsButton", "run 1");
         Assert.Equal("X 18", Game.Text("ConsumableQuantity0"));
         Assert.Equal(999, Game.Player.GetGold());
         Game.Player.AddXPAndGold(0, 1);
