@@ -3,19 +3,13 @@ using Xunit;
 
 public class BossTests
 {
-    // Flies out to the galaxy map and picks a planet there.
-    static void TravelTo(Game game, string planet)
-    {
-        game.Run("axis Vertical 1", "run 60", "axis Vertical 0", "hover " + planet, "click 0", "hover");
-    }
-
     [Fact]
     public void ABossPlanetBringsOutTheBossWhoseDefeatClearsTheMap()
     {
         using Game game = new Game();
         GlobalManager global = Game.Get<GlobalManager>("GlobalManager");
         Assert.True(Game.Get<Planetscript_SINGLE_>("Planet1").IsBoss1);
-        TravelTo(game, "Planet1");
+        game.TravelTo("Planet1");
         Enemy2dScript boss = Game.Get<Enemy2dScript>("Boss0");
         float far = (boss.transform.position - Game.Find("Player").transform.position).magnitude;
         game.Run("run 30");

@@ -57,6 +57,12 @@ public class Game : IDisposable
         Run("axis Vertical -1", "run 10", "axis Vertical 0");
     }
 
+    // Flies out to the galaxy map and picks a planet there.
+    public void TravelTo(string planet)
+    {
+        Run("axis Vertical 1", "run 60", "axis Vertical 0", "hover " + planet, "click 0", "hover");
+    }
+
     public bool Printed(string text)
     {
         return Output.ToString().Contains(text);

@@ -117,7 +117,7 @@ public class WalkTests
         GameObject cloud = Game.Find("Cloud0");
         Assert.False(cloud.activeSelf);
 
-        game.Run("axis Vertical 1", "run 60", "axis Vertical 0", "hover Planet2", "click 0", "hover");
+        game.TravelTo("Planet2");
         Assert.Equal(3, Game.Get<Planetscript_SINGLE_>("Planet2").CurrentHabitabilitySquare);
         game.Land();
         Vector3 start = cloud.transform.position;
@@ -126,8 +126,8 @@ public class WalkTests
         Assert.NotEqual(start, cloud.transform.position);
         Assert.Equal(start.magnitude, cloud.transform.position.magnitude, 1);
 
-        game.Run("enter ShipRegion Player", "key E", "exit ShipRegion Player", "axis Vertical 1", "run 60", "axis Vertical 0",
-            "hover Planet0", "click 0", "hover");
+        game.Run("enter ShipRegion Player", "key E", "exit ShipRegion Player");
+        game.TravelTo("Planet0");
         Assert.False(cloud.activeSelf);
     }
 
