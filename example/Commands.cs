@@ -31,7 +31,9 @@ public static class Commands
         }
         string rest = line.Trim().Substring(words[0].Length).Trim();
         string last = words[words.Length - 1];
-        string name = words.Length > 2 ? rest.Substring(0, rest.Length - last.Length).Trim().Trim('"') : rest.Trim('"');
+        int quote = rest.StartsWith("\"") ? rest.IndexOf('"', 1) : -1;
+        string name = quote > 0 ? rest.Substring(1, quote - 1) : words.Length > 2 ? rest.Substring(0, rest.Length - last.Length).Trim() : rest;
+        string value = quote > 0 ? rest.Substring(quote + 1).Trim() : words.Length > 2 ? last : "";
         switch (words[0])
         {
             case "key":
@@ -51,7 +53,7 @@ public static class Commands
                 Frames(1);
                 break;
             case "ui":
-                Click(words.Length > 2 ? name : rest, words.Length > 2 ? last : null);
+                Click(name, value.Length > 0 ? value : null);
                 break;
             case "hover":
                 Hover(rest.Length > 0 ? Object(rest) : null);

@@ -95,7 +95,7 @@ public class AutomationTests
     {
         using Game game = new Game();
         game.Land();
-        game.Run("key Z", "ui IceMineButton", "mouse 1000 540", "click 0", "mouse 900 540", "click 0", "key X");
+        game.Run("key Z", "ui IceMineButton", "mouse 1000 540", "click 0", "mouse 900 540", "click 0", "mouse 800 540", "click 0", "key X");
         Connect(game, "EnergyMine0/OutNode", "EnergyMine0/OutNode");
         Assert.True(game.Printed("Cannot Connect to self"));
         Connect(game, "EnergyMine0/OutNode", "EnergyMine0/InNode");
@@ -113,6 +113,14 @@ public class AutomationTests
         Assert.False(Node("EnergyMine1/OutNode").HasConnection);
         Assert.False(game.Printed("Exception"));
         Assert.True(Game.Get<AutomationModuleScript>("EnergyMine1").ThisMachineResources.EnergyStorage.GetValue() > 0);
+
+        // A connected node clicked second leaves its old partner; breaking that partner keeps the new link.
+        Connect(game, "EnergyMine0/OutNode", "EnergyMine1/InNode");
+        Connect(game, "EnergyMine2/OutNode", "EnergyMine1/InNode");
+        Assert.Null(Node("EnergyMine0/OutNode").ConnectionNode);
+        game.Run("hover EnergyMine0/OutNode", "click 1", "hover", "run 1");
+        Assert.True(Node("EnergyMine1/InNode").HasConnection);
+        Assert.True(Node("EnergyMine2/OutNode").HasConnection);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class BossTests
         game.Run("run 1");
         Assert.Null(Game.Find("Boss0"));
         Assert.InRange(Game.Player.GetBosscoins(), 20, 24);
-        Assert.True(Game.Player.GetGold() >= boss.GoldWorth);
+        Assert.Equal(boss.GoldWorth, Game.Player.GetGold());
         Assert.False(Game.Get<Planetscript_SINGLE_>("Planet1").IsBoss1);
         Assert.Equal(0, global.GetPlanetsWithBosses());
         Assert.True(global.HasClearedAllBossesOnTheMap);

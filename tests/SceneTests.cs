@@ -15,5 +15,8 @@ public class SceneTests
         Assert.True(Game.Find("PlanetSceneStuff").activeSelf);
         Assert.False(Game.Find("GalaxySceneStuff").activeSelf);
         Assert.False(game.Printed("Exception"));
+
+        // A quoted name with a space, given no value, is looked up whole.
+        Assert.Equal("no object named Slot Three", Assert.Throws<System.ArgumentException>(() => game.Run("ui \"Slot Three\"")).Message);
     }
 }

@@ -12,9 +12,14 @@ public class WalkTests
     public void ThePlayerLandsAndWalksAlongTheSurface()
     {
         using Game game = new Game();
-        game.Land();
         Transform player = Game.Find("Player").transform;
+        game.Run("axis Horizontal 1", "run 20", "axis Horizontal 0");
+        Vector3 orbit = player.position.normalized;
+        game.Land();
         Assert.False(Game.World.PlayerInsideShip);
+        // Set down below the ship, lifted 100 along its up.
+        Assert.Equal(orbit.x, player.position.normalized.x, 3);
+        Assert.Equal(1150, player.position.magnitude, 0);
         Assert.True(player.position.magnitude < 1700);
         Assert.False(Game.Find("Ship0").activeSelf);
         Assert.Equal(180, Game.Get<Camera>("MainCamera").orthographicSize);
@@ -140,5 +145,11 @@ public class WalkTests
         Vector3 camera = Game.Find("MainCamera").transform.position;
         Assert.Equal(new Vector3(camera.x, camera.y, 20000), Game.Find("BackgroundStar").transform.position);
         Assert.Equal(new Vector3(120, 180, 9.5f), Game.Find("Cursor").transform.position);
+
+        // Escape shows the system cursor and Escape again hides it.
+        game.Run("key Escape", "run 1");
+        Assert.True(Cursor.visible);
+        game.Run("key Escape", "run 1");
+        Assert.False(Cursor.visible);
     }
 }

@@ -130,6 +130,7 @@ public class AutomationNodeScript : MonoBehaviour
                         }
                         else
                         {
+                            BreakNode();
                             ConnectionNode = player.GetComponent<PlayerControl2d>().TempBuildNode;
                             player.GetComponent<PlayerControl2d>().TempBuildNode = null;
 

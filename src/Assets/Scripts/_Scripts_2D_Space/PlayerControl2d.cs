@@ -709,13 +709,13 @@ public class PlayerControl2d : MonoBehaviour
                 {
                     GameObject.FindGameObjectWithTag("GlobalManager").GetComponent<GlobalManager>().ChangeMapScene();
 
-                    gameObject.GetComponent<Transform>().Translate(gameObject.transform.up * -100);
+                    gameObject.GetComponent<Transform>().Translate(gameObject.transform.up * -100, Space.World);
                 }
             }
             else//LEAVE THE SHIP
             {
                 MainSceneObject.GetComponent<MainSceneManager>().SetIsInSpaceship(false);
-                gameObject.GetComponent<Transform>().Translate(gameObject.transform.up * 100);
+                gameObject.GetComponent<Transform>().Translate(gameObject.transform.up * 100, Space.World);
             }
         }
 

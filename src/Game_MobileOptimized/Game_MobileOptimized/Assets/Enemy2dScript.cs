@@ -468,7 +468,6 @@ public class Enemy2dScript : MonoBehaviour
 
 
                 player.GetComponent<PlayerControl2d>().AddBosscoins(Random.Range(20, 25));
-                player.GetComponent<PlayerControl2d>().AddXPAndGold(XPWorth, GoldWorth);
                 Destroy(ParentGameobject);
 
 
@@ -797,7 +796,10 @@ public class Enemy2dScript : MonoBehaviour
 
 
 
-        transform.up = MainSceneManager.GetComponent<MainSceneManager>().GetGravityVector(transform.position) * 10;
+        if (isgravity == true || (EnemyType != 6 && EnemyType != 7))
+        {
+            transform.up = MainSceneManager.GetComponent<MainSceneManager>().GetGravityVector(transform.position) * 10;
+        }
 
 
         if (isgravity == true)
