@@ -34,8 +34,6 @@ public class HowToPlayScript : MonoBehaviour
             CurrentHelpView++;
         }
 
-        BottomSlidesNumberText.text = "(" + (CurrentHelpView + 1) + " OF " + textures.Length + ")";
-
         if (CurrentHelpView < 0)
         {
             CurrentHelpView = textures.Length - 1;
@@ -44,6 +42,8 @@ public class HowToPlayScript : MonoBehaviour
         {
             CurrentHelpView = 0;
         }
+
+        BottomSlidesNumberText.text = "(" + (CurrentHelpView + 1) + " OF " + textures.Length + ")";
 
         HelpGameobject.GetComponent<RawImage>().texture = textures[CurrentHelpView];
     }

@@ -19,8 +19,11 @@ public class inputfieldscript : MonoBehaviour
 
     public void DoOnEndEdit()
     {
-        multisceneobject.GetComponent<multiscenescript>().SetGalaxyID(int.Parse(GetComponent<InputField>().text));
-        Destroy(GameObject.FindGameObjectWithTag("GalaxySpawnVisuals"));
-        Destroy(GameObject.FindGameObjectWithTag("StarParent"));
+        if (int.TryParse(GetComponent<InputField>().text, out int GalaxyID))
+        {
+            multisceneobject.GetComponent<multiscenescript>().SetGalaxyID(GalaxyID);
+            Destroy(GameObject.FindGameObjectWithTag("GalaxySpawnVisuals"));
+            Destroy(GameObject.FindGameObjectWithTag("StarParent"));
+        }
     }
 }

@@ -51,7 +51,7 @@ public class CombatTests
         using Game game = new Game();
         game.Land();
         game.Run("run 1300");
-        Assert.Equal(7, GameObject.FindGameObjectsWithTag("Enemy2d").Length);
+        Assert.Equal(6, GameObject.FindGameObjectsWithTag("Enemy2d").Length);
     }
 
     [Fact]

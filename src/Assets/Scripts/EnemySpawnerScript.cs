@@ -18,7 +18,7 @@ public class EnemySpawnerScript : MonoBehaviour
     void Update()
     {
         AllEnemies=GameObject.FindGameObjectsWithTag(EnemyTag);
-        if(AllEnemies.Length<=MaxEnemyCount){
+        if(AllEnemies.Length<MaxEnemyCount){
         spawntimer-=Time.deltaTime;
         if(spawntimer<=0){
             spawntimer=startspawntimer;

@@ -216,7 +216,7 @@ public class DialougeScript : MonoBehaviour
             DialougeBackground.SetActive(true);
         }
 
-        if (ScriptStrings != null)
+        if (ScriptStrings != null && ScriptStrings.Length > 0)
         {
             CurrentString = ScriptStrings[CurrStringInt - 1];
 

@@ -111,7 +111,7 @@ public class InventoryItemScript : MonoBehaviour
             }
             else
             {
-                if(UnityEngine.Random.Range(0,100) >= PhysicalChance)
+                if(UnityEngine.Random.Range(0,100) < PhysicalChance)
                 {
                     IsPhysical = true;
                 }
@@ -126,7 +126,7 @@ public class InventoryItemScript : MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 100) >= PoisonChance)
+                if (UnityEngine.Random.Range(0, 100) < PoisonChance)
                 {
                     IsPoison = true;
                 }
@@ -141,7 +141,7 @@ public class InventoryItemScript : MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 100) >= IceChance)
+                if (UnityEngine.Random.Range(0, 100) < IceChance)
                 {
                     IsIce = true;
                 }
@@ -156,7 +156,7 @@ public class InventoryItemScript : MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 100) >= FireChance)
+                if (UnityEngine.Random.Range(0, 100) < FireChance)
                 {
                     IsFire = true;
                 }
@@ -171,7 +171,7 @@ public class InventoryItemScript : MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 100) >= LightningChance)
+                if (UnityEngine.Random.Range(0, 100) < LightningChance)
                 {
                     IsLightning = true;
                 }
