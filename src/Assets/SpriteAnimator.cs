@@ -67,8 +67,8 @@ public class SpriteAnimator : MonoBehaviour
         if(UniqueType == 2 || UniqueType == 3)
         {
             SetRandomCurrentFrame();
-            int Random1 = Random.Range(50, 70);
-            transform.localScale = new Vector3(Random1, Random1, 1);
+            int RandomScale = Random.Range(50, 70);
+            transform.localScale = new Vector3(RandomScale, RandomScale, 1);
         }
         if(UniqueType == 4)
         {

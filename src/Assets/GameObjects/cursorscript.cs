@@ -15,9 +15,9 @@ public class cursorscript : MonoBehaviour
     void Update()
     {
 
-        Vector3 temp = Input.mousePosition;
+        Vector3 mousepos = Input.mousePosition;
 
-        transform.position = new Vector3(temp.x + 20, temp.y - 20, temp.z + 9.5f);
+        transform.position = new Vector3(mousepos.x + 20, mousepos.y - 20, mousepos.z + 9.5f);
 
         if (cursortoggle)
         {

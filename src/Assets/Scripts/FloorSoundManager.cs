@@ -25,14 +25,14 @@ public class FloorSoundManager : MonoBehaviour
 
     public void PlayCurrentSelectorSound() {
         if(MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController!=null) {
-            int playerplanetcheck=MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController.GetComponent<Planetscript_SINGLE_>().CurrentHabitabilitySquare;
-            if(playerplanetcheck==5) {
+            int habitabilitysquare=MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController.GetComponent<Planetscript_SINGLE_>().CurrentHabitabilitySquare;
+            if(habitabilitysquare==5) {
                 AllSoundSelectors[0].GetComponent<RandSoundsSelector>().StartRandSound();
             }
-            if(playerplanetcheck==2||playerplanetcheck==8) {
+            if(habitabilitysquare==2||habitabilitysquare==8) {
                 AllSoundSelectors[1].GetComponent<RandSoundsSelector>().StartRandSound();
             }
-            switch (playerplanetcheck)
+            switch (habitabilitysquare)
             {
                 case 3:
                 case 6:
@@ -40,7 +40,7 @@ public class FloorSoundManager : MonoBehaviour
                 AllSoundSelectors[2].GetComponent<RandSoundsSelector>().StartRandSound();
             break;
             }
-            switch (playerplanetcheck)
+            switch (habitabilitysquare)
             {
                 case 1:
                 case 4:
@@ -77,11 +77,11 @@ public class FloorSoundManager : MonoBehaviour
         }
         if(MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController!=null) {
             bool iswindsquare=false;
-            int test=MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController.GetComponent<Planetscript_SINGLE_>().CurrentHabitabilitySquare;
-            if(test==1||test==2||test==3) {
+            int habitabilitysquare=MainSceneManager.GetComponent<MainSceneManager>().CurrPlanetController.GetComponent<Planetscript_SINGLE_>().CurrentHabitabilitySquare;
+            if(habitabilitysquare==1||habitabilitysquare==2||habitabilitysquare==3) {
                 iswindsquare=true;
             }
-            switch(test) {
+            switch(habitabilitysquare) {
                 case 3:
                 case 6:
                 case 9:

@@ -34,13 +34,13 @@ public class YouAreHereCanvasScript : MonoBehaviour
     {
 
 
-        bool[] Damn = new bool[2];
+        bool[] PlanetHas = new bool[2];
 
-        bool A = false;
+        bool HasBoss = false;
         if (ThisPlanet.GetComponent<Planetscript_SINGLE_>().IsBoss1 == true)
         {
 
-            A = true;
+            HasBoss = true;
             BossIcon.SetActive(true);
         }
         else
@@ -48,11 +48,11 @@ public class YouAreHereCanvasScript : MonoBehaviour
 
             BossIcon.SetActive(false);
         }
-        Damn[0] = A;
+        PlanetHas[0] = HasBoss;
 
 
 
-        bool B = false;
+        bool HasAutomation = false;
         GameObject[] AutomationStuff = GameObject.FindGameObjectsWithTag("AutomationModule");
 
         if (AutomationStuff.Length != 0)
@@ -61,17 +61,17 @@ public class YouAreHereCanvasScript : MonoBehaviour
             {
                 if (AutomationModule.GetComponent<AutomationModuleScript>().ThisPlanetID == ThisPlanet.GetComponent<Planetscript_SINGLE_>().ThisPlanetID)
                 {
-                    B = true;
+                    HasAutomation = true;
 
                 }
             }
         }
 
 
-        Damn[1] = B;
+        PlanetHas[1] = HasAutomation;
 
 
-        if (B == true)
+        if (HasAutomation == true)
         {
             MiningIcon.SetActive(true);
         }
@@ -81,7 +81,7 @@ public class YouAreHereCanvasScript : MonoBehaviour
         }
 
 
-        return Damn; 
+        return PlanetHas; 
     }
 
     // Update is called once per frame

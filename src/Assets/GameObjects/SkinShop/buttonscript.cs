@@ -33,11 +33,11 @@ public class buttonscript : MonoBehaviour
         {
             AllShopItemBoxes = GameObject.FindGameObjectsWithTag("ShopItemBox");
 
-            foreach (var VARIABLE in AllShopItemBoxes)
+            foreach (var ShopItemBox in AllShopItemBoxes)
             {
-                if (VARIABLE.GetComponent<InventorySlotScript>().InventorySlotType != -3)
+                if (ShopItemBox.GetComponent<InventorySlotScript>().InventorySlotType != -3)
                 {
-                    VARIABLE.GetComponent<InventorySlotScript>().GenerateShopItem();
+                    ShopItemBox.GetComponent<InventorySlotScript>().GenerateShopItem();
                 }
             }
         }
