@@ -373,9 +373,8 @@ public class Enemy2dScript : MonoBehaviour
 
         if(ExplosiveSpawnTimer <= 0)
         {
-            Vector3 dispofplayer = transform.position - player.transform.position;
-            GameObject Explosive1 = Instantiate(ExplosiveObject, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
-            Explosive1.GetComponent<Rigidbody2D>().velocity =  transform.right * Random.Range(-500f, 500f);
+            GameObject Explosive = Instantiate(ExplosiveObject, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
+            Explosive.GetComponent<Rigidbody2D>().velocity =  transform.right * Random.Range(-500f, 500f);
 
 
             ExplosiveSpawnTimer = Random.Range(1f, 5f);
@@ -628,7 +627,7 @@ public class Enemy2dScript : MonoBehaviour
 
 
 
-        Vector3 dispofplayer2 = new Vector3(0, 0, 0);
+        Vector3 dirtoplayer = new Vector3(0, 0, 0);
         disptoplayer = player.transform.position - transform.position;
 
 
@@ -639,7 +638,7 @@ public class Enemy2dScript : MonoBehaviour
         if (EnemyType == 0)
         {
             disptoplayer = player.transform.position - transform.position;
-            dispofplayer2 = disptoplayer.normalized;
+            dirtoplayer = disptoplayer.normalized;
 
             if (GetComponent<Rigidbody2D>().velocity.magnitude < 1 && hasjumped == false)
 
@@ -655,10 +654,10 @@ public class Enemy2dScript : MonoBehaviour
         {
 
 
-            Vector3 dispofplayer = player.transform.position + (player.transform.right * Random.Range(-100, 100));
-            disptoplayer = dispofplayer -
+            Vector3 targetposition = player.transform.position + (player.transform.right * Random.Range(-100, 100));
+            disptoplayer = targetposition -
             SnakeHead.transform.position;
-            dispofplayer2 = disptoplayer.normalized;
+            dirtoplayer = disptoplayer.normalized;
 
             SnakeHead.transform.LookAt(SnakeHead.GetComponent<Rigidbody2D>().velocity + new Vector2(SnakeHead.transform.position.x, SnakeHead.transform.position.y));
             SnakeHead.transform.rotation *= Quaternion.Euler(new Vector3(0, 90, 0));
@@ -703,10 +702,10 @@ public class Enemy2dScript : MonoBehaviour
                 if (GameObject.FindGameObjectWithTag("2dScene") != null)
                 {
 
-                    GameObject Projectile1 = Instantiate(ProjectileTemplate, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
-                    Projectile1.transform.localScale = new Vector3(100, 100, 100);
+                    GameObject Projectile = Instantiate(ProjectileTemplate, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
+                    Projectile.transform.localScale = new Vector3(100, 100, 100);
 
-                    Projectile1.GetComponent<MageProjectileScript>().ParentMageEnemy = gameObject;
+                    Projectile.GetComponent<MageProjectileScript>().ParentMageEnemy = gameObject;
                 }
             }
         }
@@ -729,26 +728,12 @@ public class Enemy2dScript : MonoBehaviour
 
                 if (GameObject.FindGameObjectWithTag("2dScene") != null)
                 {
-                    GameObject Projectile1 = Instantiate(ProjectileTemplate, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
-                    Projectile1.transform.localScale = new Vector3(100, 100, 100);
+                    GameObject Projectile = Instantiate(ProjectileTemplate, transform.position, Quaternion.identity, GameObject.FindGameObjectWithTag("2dScene").transform);
+                    Projectile.transform.localScale = new Vector3(100, 100, 100);
 
-                    Projectile1.GetComponent<MageProjectileScript>().ParentMageEnemy = gameObject;
+                    Projectile.GetComponent<MageProjectileScript>().ParentMageEnemy = gameObject;
                 }
             }
-
-
-        }
-
-        if (EnemyType == 6)
-        {
-
-            float dist = disptoplayer.magnitude;
-
-
-        }
-        if (EnemyType == 7)
-        {
-            float dist = disptoplayer.magnitude;
 
 
         }
@@ -756,9 +741,9 @@ public class Enemy2dScript : MonoBehaviour
         if (EnemyType == 8)
         {
 
-            Vector3 dispofplayer = player.transform.position + (player.transform.up * 500);
-            disptoplayer = dispofplayer - SnakeHead.transform.position;
-            dispofplayer2 = disptoplayer.normalized;
+            Vector3 targetposition = player.transform.position + (player.transform.up * 500);
+            disptoplayer = targetposition - SnakeHead.transform.position;
+            dirtoplayer = disptoplayer.normalized;
 
 
             SnakeHead.transform.LookAt(SnakeHead.GetComponent<Rigidbody2D>().velocity + new Vector2(SnakeHead.transform.position.x, SnakeHead.transform.position.y));
@@ -826,12 +811,12 @@ public class Enemy2dScript : MonoBehaviour
             {
                 if(IceBuildupBar.GetComponent<HealthbarScript>().BuildupComplete == true)
                 {
-                    GetComponent<Rigidbody2D>().AddForce(dispofplayer2 * speed * 0.1f * Time.deltaTime);
+                    GetComponent<Rigidbody2D>().AddForce(dirtoplayer * speed * 0.1f * Time.deltaTime);
                 }
 
                 else
                 {
-                    GetComponent<Rigidbody2D>().AddForce(dispofplayer2 * speed * Time.deltaTime);
+                    GetComponent<Rigidbody2D>().AddForce(dirtoplayer * speed * Time.deltaTime);
                 }
 
             }

@@ -103,13 +103,12 @@ public class GlobalManager : MonoBehaviour
         return this.PlanetsWithAutomation;
     }
     public void UpdateGalaxymapUI() {
-        int[] testreturn=new int[2];
         PlanetsWithBosses=0;
         PlanetsWithAutomation=0;
         for(int i=0; i<GalaxySpawner.GetComponent<GalaxySpawner_SINGLE_>().stars.Count; i++) {    
-            testreturn=GalaxySpawner.GetComponent<GalaxySpawner_SINGLE_>().stars[i].GetComponent<Starsystemscript_SINGLE_>().CheckIfHasAutomationOrBosses();
-            PlanetsWithBosses+=testreturn[0];
-            PlanetsWithAutomation+=testreturn[1];
+            int[] starcounts=GalaxySpawner.GetComponent<GalaxySpawner_SINGLE_>().stars[i].GetComponent<Starsystemscript_SINGLE_>().CheckIfHasAutomationOrBosses();
+            PlanetsWithBosses+=starcounts[0];
+            PlanetsWithAutomation+=starcounts[1];
         }
         if(PlanetsWithBosses<=0) {
             HasClearedAllBossesOnTheMap=true;

@@ -209,15 +209,10 @@ public class AutomationNodeScript : MonoBehaviour
                     Vector3[] LinePos = new Vector3[2];
                     LinePos[0] = transform.position;
 
-                    Vector3 ShootVec = new Vector3(0, 0, 0);
-
-                    Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                    Vector3 MousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
 
-                    ShootVec = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
-
-                    LinePos[1] = new Vector3(ShootVec.x, ShootVec.y, 0);
+                    LinePos[1] = new Vector3(MousePos.x, MousePos.y, 0);
 
 
                     TheLineRenderer.SetPositions(LinePos);

@@ -193,10 +193,8 @@ public class InventoryItemScript : MonoBehaviour
 
         int PlayerLevelDifference = ItemLevel - player.GetComponent<PlayerControl2d>().PlayerLevel;
 
-        float Minimum = 0;
-        float Maximum = 0;
-        Minimum = (player.GetComponent<PlayerControl2d>().PlayerLevel + 1) * 2;
-        Maximum = (player.GetComponent<PlayerControl2d>().PlayerLevel + 1) * PlayerLevelDifference;
+        float Minimum = (player.GetComponent<PlayerControl2d>().PlayerLevel + 1) * 2;
+        float Maximum = (player.GetComponent<PlayerControl2d>().PlayerLevel + 1) * PlayerLevelDifference;
 
         Damage = 0;
         DamagePoison = 0;

@@ -16,10 +16,10 @@ public class star2dscript : MonoBehaviour
     public void SetStarVariables(Color TheColour,float s)
     {
         Size = s;
-        Color Lighter1 = new Color(TheColour.r, TheColour.g, TheColour.b, 1);
+        Color OpaqueColour = new Color(TheColour.r, TheColour.g, TheColour.b, 1);
 
-        GetComponent<ParticleSystem>().startColor = Lighter1;
-        GetComponent<SpriteRenderer>().color = Lighter1;
+        GetComponent<ParticleSystem>().startColor = OpaqueColour;
+        GetComponent<SpriteRenderer>().color = OpaqueColour;
 
     }
 
@@ -27,8 +27,7 @@ public class star2dscript : MonoBehaviour
     void LateUpdate()
     {
 
-      Vector3 Damthing1 = new Vector3(cam.transform.position.x, cam.transform.position.y, 20000);
-        transform.position = Damthing1;
+        transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, 20000);
 
        float Divider = cam.GetComponent<Camera>().orthographicSize * Size / 20;
 

@@ -722,9 +722,9 @@ public class PlayerControl2d : MonoBehaviour
         //OXYGEN
         if (BoxOxygen.GetComponent<InventorySlotScript>().Item != null)
         {
-            float OxygenBasedOnIt = BoxOxygen.GetComponent<InventorySlotScript>().Item.GetComponent<InventoryItemScript>().Oxygen / MainSceneObject.GetComponent<MainSceneManager>().OxygenDepletionRate;
-            float oxygenmin = (int)(OxygenBasedOnIt / (int)60);
-            float oxygensec = (OxygenBasedOnIt % 60);
+            float OxygenSecondsLeft = BoxOxygen.GetComponent<InventorySlotScript>().Item.GetComponent<InventoryItemScript>().Oxygen / MainSceneObject.GetComponent<MainSceneManager>().OxygenDepletionRate;
+            float oxygenmin = (int)(OxygenSecondsLeft / 60);
+            float oxygensec = (OxygenSecondsLeft % 60);
             if (!MainSceneObject.GetComponent<MainSceneManager>().PlayerInsideShip)
                 oxygentext = "Oxygen Mins: " + oxygenmin + " Seconds: " + oxygensec + "\n" + BoxOxygen.GetComponent<InventorySlotScript>().Item.GetComponent<InventoryItemScript>().Oxygen + " / " + BoxOxygen.GetComponent<InventorySlotScript>().Item.GetComponent<InventoryItemScript>().StartOxygen;
             UIOxygenText.GetComponent<Text>().text = oxygentext;
@@ -861,10 +861,8 @@ public class PlayerControl2d : MonoBehaviour
             MachineTemplatesMouseVisual[m].transform.position = new Vector3(0, 1000000, 0);
         }
 
-        Vector3 MousePos = new Vector3(0, 0, 0);
-        Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        MousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector3 MousePos2 = new Vector3(MousePos.x, MousePos.y, 0);
+        Vector3 MousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 BuildPos = new Vector3(MousePos.x, MousePos.y, 0);
 
         //Actually Building
         if (IsBuildMode == true)
@@ -872,12 +870,12 @@ public class PlayerControl2d : MonoBehaviour
             for (int j = 0; j < MachineTemplatesMouseVisual.Length; j++)
             {
                 if (CurrentlySelectedMachine == j)
-                    MachineTemplatesMouseVisual[j].transform.position = MousePos2;
+                    MachineTemplatesMouseVisual[j].transform.position = BuildPos;
             }
             if (Input.GetMouseButtonDown(0))
             {
-                GameObject NewBuildNew = Instantiate(MachineTemplates[CurrentlySelectedMachine], MousePos2, Quaternion.identity, GameObject.FindGameObjectWithTag("AutomationModulesParent").transform);
-                NewBuildNew.GetComponent<AutomationModuleScript>().ThisPlanetID = MainSceneObject.GetComponent<MainSceneManager>().CurrentPlanetID;
+                GameObject NewMachine = Instantiate(MachineTemplates[CurrentlySelectedMachine], BuildPos, Quaternion.identity, GameObject.FindGameObjectWithTag("AutomationModulesParent").transform);
+                NewMachine.GetComponent<AutomationModuleScript>().ThisPlanetID = MainSceneObject.GetComponent<MainSceneManager>().CurrentPlanetID;
             }
         }
 
