@@ -33,7 +33,7 @@ public class ShipTests
         game.Run("key E", "exit ShipRegion Player");
         Assert.False(Game.Find("PressE").activeSelf);
         Assert.True(Game.World.PlayerInsideShip);
-        Assert.Equal(2000, Game.Find("Player").transform.position.magnitude, 0);
+        Assert.Equal(Game.World.OrbitDistance, Game.Find("Player").transform.position.magnitude, 0);
         Assert.True(Game.Find("Ship0").activeSelf);
         Assert.Equal(5000, Game.Get<Camera>("MainCamera").orthographicSize);
 
@@ -50,7 +50,7 @@ public class ShipTests
         Assert.True(Game.Find("PlanetSceneStuff").activeSelf);
         Assert.False(Game.Find("GalaxySceneStuff").activeSelf);
         Assert.False(Game.Get<AudioSource>("PlanetSelectMusic").isPlaying);
-        Assert.Equal(2000, Game.Find("Player").transform.position.magnitude, 0);
+        Assert.Equal(Game.World.OrbitDistance, Game.Find("Player").transform.position.magnitude, 0);
 
         Game.Get<GlobalManager>("GlobalManager").IsDebugMode = true;
         game.Run("key V", "run 1");
